@@ -1,0 +1,83 @@
+using UnityEngine;
+
+public class LifeImage : MonoBehaviour {
+
+	public Sprite LifeSprite;
+	public Sprite EmptyLifeImg;
+
+	private int MaxLife;
+
+	private bool[] LifeStatus;
+
+	// Use this for initialization
+	void Start () {
+		MaxLife = 4;
+		LifeStatus = new bool[MaxLife];
+		for(int i = 0; i < MaxLife; i++)
+		{
+			LifeStatus[i] = false;
+		}
+	}
+
+	// Update is called once per frame
+	void Update () {
+		Life objLife = GameObject.Find("Life").GetComponent<Life>();
+
+		int curLife = objLife.GetCurrent();
+
+		if(curLife != 0 && LifeStatus[curLife-1])
+		{
+			string obname = "life" + curLife;
+			GameObject LifeObj = GameObject.Find(obname);
+			if(LifeObj)
+			{
+				LifeStatus[curLife-1] = false;
+				LifeObj.GetComponent<SpriteRenderer>().sprite = LifeSprite;
+			}
+		}
+		for(int num = MaxLife; num > curLife; num--)
+		{
+			string obname = "life" + num;
+
+			GameObject LifeObj = GameObject.Find(obname);
+			if(LifeObj)
+			{
+				LifeStatus[num-1] = true;
+				LifeObj.GetComponent<SpriteRenderer>().sprite = EmptyLifeImg;
+			}
+		}
+	}
+
+	public void Initialize()
+	{
+		for(int num = 1; num <= MaxLife; num++)
+		{
+			string obname = "life" + num;
+			GameObject LifeObj = GameObject.Find(obname);
+			LifeObj.GetComponent<SpriteRenderer>().sprite = LifeSprite;
+
+			Vector3 vec = LifeObj.transform.position;
+			vec.z = 0;
+			LifeObj.transform.position = vec;
+		}
+	}
+
+	/*
+	 * _idx:Life index
+	 * _idx2:Animation type
+	 */
+
+	public void StartParticle(int _idx, int _idx2)
+	{
+		if(_idx2 == 0)
+		{
+			GameObject.Find("ExplodeEffect"+_idx).animation.Play("LifeExplodeEffect");
+			GameObject.Find("LifeDisappear"+_idx).particleSystem.Play();
+		}
+		else if(_idx2 == 1)
+		{
+			GameObject.Find("ExplodeEffect"+_idx).animation.Play("LifeCondenseEffect");
+			GameObject.Find("LifeDisappear"+_idx).particleSystem.Play();
+		}
+	}
+}

@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class PrincessController : MonoBehaviour
+{
+    //To validate status
+    string Status;
+
+    // Trigger sound effect
+    SoundManager SoundManager;
+
+    // Check walking status 
+    bool WalkingCheck = false;
+
+    // Use this for initialization
+    void Start()
+    {
+
+        Status = "Wait";
+        SoundManager = GameObject.Find("SoundManager").GetComponent<SoundManager>();
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        Princess WaitToWalk = GameObject.Find("Princess").GetComponent<Princess>();
+
+        Stage st = GameObject.Find("Stage").GetComponent<Stage>();
+        ActionHelper action = GameObject.Find("MainCamera").GetComponent<ActionHelper>();
+
+
+
+        //if Game start and game not paused.
+        if (st.isGameStarted() && !GameController.Pause)
+        {
+
+            switch (WaitToWalk.Status())
+            {
+                // If princess current status = WAIT
+                case "Wait":
+
+                    WalkingCheck = false;
+
+                    // Princess stop walking
+                    WaitToWalk.StopWalk();
+
+                    // Check Wait status
+                    WaitToWalk.CheckWaitStatus();
+
+                    break;
+
+                // If princess current status = WALK
+                case "Walk":
+
+                    ActionHelper.allowKick = false;
+
+                    if (WalkingCheck == false)
+                    {
+                        SoundManager.PlaySE(Sounds.GirlWalking);
+                        WalkingCheck = true;
+                    }
+
+
+                    WaitToWalk.MoveToNextStage();
+
+                    break;
+
+                default:
+
+                    break;
+
+            }
+        }
+
+    }
+}

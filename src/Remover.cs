@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class Remover : MonoBehaviour {
+
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	    
+
+
+	}
+
+    void OnCollisionEnter(Collision collision)
+    {
+       
+    }
+}
