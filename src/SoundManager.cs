@@ -97,6 +97,7 @@ public class SoundManager : MonoBehaviour{
 	void Update ()
 	{
 		// Mute On/Off
+		volume.Mute = !SaveData.SystemSaveData.BGEnabled;
 		BGMsource.mute = volume.Mute;
 		BGMsourceLoop.mute = volume.Mute;
         BGMInGameLoop[0].mute = volume.Mute;

@@ -132,10 +132,10 @@ public class UIRanking : UIController {
 			App.UI.FadeOut( delegate() {
 				
 				GameController.STATE currentState = App.GameControl.GetCurrentStateNo();
-				if( currentState == GameController.STATE.Title ) {
+				if( currentState == GameController.STATE.WAIT ) {
 					App.State.Change(ApplicationManager.STATE.MENU);
 				} else {
-					App.State.Change(ApplicationManager.STATE.RANKING);
+					App.State.Change(ApplicationManager.STATE.GAME);
 				}
 				
 				Close();

@@ -1,0 +1,10 @@
+/*
+ * Steward states sent to StewardGoAwayController.SetStatus as numbers.
+ */
+public static class Stewards
+{
+	public enum StewardState
+	{
+		TALK = 0,	// 話しかけられて揺れる
+	}
+}
