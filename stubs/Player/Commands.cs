@@ -57,6 +57,7 @@ namespace Player
 			}
 			catch (FormatException) { return "bad argument; commands: " + Help; }
 			catch (ArgumentException) { return "bad argument; commands: " + Help; }
+			catch (Exception e) { return "error: " + e.Message; }
 		}
 
 		static string Frames(int n)

@@ -97,6 +97,9 @@ namespace UnityEngine
 					if (mb != null && !mb.started && Runs(mb)) { mb.started = true; Call(mb, "Start"); }
 				}
 				foreach (Component c in all) { MonoBehaviour mb = c as MonoBehaviour; if (mb != null && mb.started && Runs(mb)) Call(mb, "Update"); }
+				DateTime limit = DateTime.UtcNow.AddSeconds(5);
+				foreach (Coroutine r in routines)
+					if (r.wait is WWW && ((WWW)r.wait).frame < Time.frameCount) ((WWW)r.wait).Wait(limit - DateTime.UtcNow);
 				foreach (Coroutine r in routines.ToArray())
 				{
 					if (r.done || r.owner.destroyed || !r.owner.go.activeInHierarchy) r.done = true;

@@ -184,15 +184,18 @@ namespace UnityEngine
 		public static void UnloadUnusedAssets() { }
 	}
 
-	// A real HTTP GET started at construction; a coroutine yielding it resumes once isDone.
+	// A real HTTP GET started at construction; a coroutine yielding it resumes once isDone. A frame waits (up to 5 s)
+	// for answers to requests of earlier frames, so runs do not depend on the network's speed.
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly string u;
 		readonly Task task;
+		internal readonly int frame = Time.frameCount;
 		byte[] data;
 		string err;
 		public WWW(string url) { u = url; task = Fetch(); }
+		internal void Wait(TimeSpan limit) { if (limit > TimeSpan.Zero) task.Wait(limit); }
 		async Task Fetch()
 		{
 			try

@@ -127,7 +127,7 @@ public class LibraryTests : GameTest
 	{
 		Assert.True(Property.release);
 		Assert.Equal("9999_", Property.SaveVersion());
-		Assert.Equal(Property.PRODUCTION_API_URL, Property.ApiUrl);
+		Assert.Equal(Property.PRODUCTION_API_URL, StartupApiUrl);
 		Assert.False(Property.debugLog);
 		SaveData.Save();
 		Assert.True(PlayerPrefs.HasKey("9999_SystemData"));
