@@ -115,11 +115,11 @@ public static class Common
         segVec = (seg2 - seg1);
         vec = (pos - seg1);
         result = Vector3.Cross(segVec, vec);
-        if (result.magnitude >= 0.0f)
+        if (result.z >= 0.0f)
         {
             return 1;
         }
-        else if (result.magnitude <= 0.0f)
+        else if (result.z <= 0.0f)
         {
             return 0;
         }
@@ -227,7 +227,7 @@ public static class Common
  
     public static int Dice(int[] data, int length)
     {
-        int result = 1;
+        int result = 0;
         if (length == -1)
         {
             length = data.Length;
@@ -244,7 +244,7 @@ public static class Common
         for (int i = 0; i < length; i++)
         {
             result += data[i];
-            if ((result >= r && data[i] > 0) || i >= length -1)
+            if ((result > r && data[i] > 0) || i >= length -1)
             {
                 selected = i;
                 break;

@@ -35,10 +35,7 @@ public class GameState_GameOver : State<GameController> {
             _Score = (_Stage.GetStageNum() - 1);
             App.UI.CreateOver(_Score, _Heart, true);
 
-            // The review check sits in the else branch. With playGameCount 6, a score of 40 and
-            // CurrentRankingPoint 40, this first test passes, so no review is offered, even when a
-            // user name already exists and no dialog opens.
-            if (CustomSaveData.save_field.playGameCount > 1 && _Score == SaveData.SystemSaveData.CurrentRankingPoint) {
+            if (CustomSaveData.save_field.playGameCount > 1 && _Score == SaveData.SystemSaveData.CurrentRankingPoint && string.IsNullOrEmpty(SaveData.SystemSaveData.UserName)) {
                 if (string.IsNullOrEmpty(SaveData.SystemSaveData.UserName)) {
                     //register to ranking
                     App.UI.RegisterRanking.SetActionPushOKButton(delegate() {

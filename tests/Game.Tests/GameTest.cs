@@ -19,7 +19,6 @@ public abstract class GameTest : IDisposable
 	protected static readonly string StartupApiUrl; // as the settings set it, before any test
 	protected const string DeadApi = "http://127.0.0.1:9/"; // nothing answers: no test reaches an address the code names
 	ApiServer.Server server;
-	string apiUrl;
 
 	static GameTest() { StartupApiUrl = Property.ApiUrl; }
 
@@ -159,17 +158,12 @@ public abstract class GameTest : IDisposable
 		probe.Stop();
 		server = new ApiServer.Server();
 		server.Start(port);
-		apiUrl = Property.ApiUrl;
 		Property.ApiUrl = "http://127.0.0.1:" + port + "/";
 	}
 
 	public void Dispose()
 	{
-		if (server != null)
-		{
-			server.Stop();
-			Property.ApiUrl = apiUrl;
-		}
+		if (server != null) server.Stop();
 		EngineHost.Reset();
 		try { Directory.Delete(Dir, true); } catch (IOException) { }
 	}

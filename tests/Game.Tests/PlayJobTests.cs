@@ -35,6 +35,7 @@ public class PlayJobTests : GameTest
 	{
 		Play();
 		TapAt("PauseButton"); // a GUI button: no steward
+		Assert.Equal(STATE.PAUSE, GameState);
 		Assert.Equal(0, Towers);
 		Run("click UI Root/PauseMenu/Panel Front/Button Close", "frames 2");
 		for (int i = 1; i <= 3; i++)
@@ -137,21 +138,22 @@ public class PlayJobTests : GameTest
 				Assert.InRange(Get<Timer>("Timer").GetTimeLeft(), pattern.TimeLimit - 0.3f, pattern.TimeLimit);
 				if (s > 16) Assert.InRange(camera.position.z, pattern.CamPosZ - 0.3f, pattern.CamPosZ + 0.3f);
 			}
-			if (s == 29)
+			if (s == 29) // the move to 30 spawns the next background panel and slides both
 			{
 				for (int i = param.GetClearNum(); i > 0; i--) Run("tap");
 				Assert.True(Until(() => GameObject.Find("CurrentBgSprite") != null));
 				panelX = GameObject.Find("CurrentBgSprite").transform.position.x;
 				Assert.NotNull(GameObject.Find("PastBgSprite"));
+				Assert.True(Until(() => Get<Steward>("Steward").Status() == "Wait" && Get<Timer>("Timer").Status() == "Wait"));
 			}
-			Round(s == 29 ? 0 : param.GetClearNum());
+			else Round(param.GetClearNum());
 			Assert.Equal(s + 1, StageNum);
 			if (s == 16) Assert.True(Playing("bgm_ingame_1"));
 		}
 		Assert.True(Playing("bgm_ingame_2"));
 		Assert.True(GameObject.Find("CurrentBgSprite").transform.position.x < panelX);
 		Assert.Null(GameObject.Find("PastBgSprite"));
-		Assert.Equal(STATE.PLAY, GameState);
+		Assert.Equal(4, Get<Life>("Life").GetCurrent());
 	}
 
 	[Fact]
@@ -234,6 +236,7 @@ public class PlayJobTests : GameTest
 	public void J13_retry_from_the_pause_menu()
 	{
 		Play();
+		Vector3 camera = GameObject.Find("MainCamera").transform.position, princess = GameObject.Find("Princess").transform.position;
 		Round(3);
 		Round(2);
 		Assert.Equal(3, Get<Life>("Life").GetCurrent());
@@ -243,6 +246,8 @@ public class PlayJobTests : GameTest
 		Assert.Equal(4, Get<Life>("Life").GetCurrent());
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Open("UI Root/PauseMenu"));
+		Assert.Equal(camera, GameObject.Find("MainCamera").transform.position);
+		Assert.Equal(princess, GameObject.Find("Princess").transform.position);
 	}
 
 	[Fact]

@@ -52,6 +52,12 @@ public class ScreenJobTests : GameTest
 		Assert.Null(WebViewObject.Last);
 		Assert.False(Open("UI Root/RecommendApp"));
 		Assert.StartsWith("ShowMessage(", Native.Calls.Last());
+		Run("network on", "click UI Root/PauseMenu/Panel Front/Button Close");
+		App.UI.RegisterRanking.Open(); // as a game over opens it
+		Run("click UI Root/RegisterRanking/PrivacyButton");
+		Assert.StartsWith(UIPrivacyPolicy.POLICY_URL + "?lang=ja", WebViewObject.Last.Url);
+		Run("click UI Root/PrivacyPolicy/CloseButton");
+		Assert.True(Open("UI Root/RegisterRanking") && !Open("UI Root/PrivacyPolicy"));
 	}
 
 	[Fact]
@@ -135,6 +141,16 @@ public class ScreenJobTests : GameTest
 		Run("click UI Root/Ranking/CloseButton", "wait 2.5");
 		Assert.Equal(APP.MENU, App.State.CurrentStateNo);
 		Assert.True(Open("UI Root/Menu") && !Open("UI Root/Ranking"));
+		Run("click UI Root/Menu/StartButton", "wait 3");
+		GameOver(2);
+		for (int i = 0; i < 2; i++) // from the result and back to it, twice
+		{
+			Run("click UI Root/ResultClear/Panel Rank/Button Ranking");
+			Assert.True(Until(() => Open("UI Root/Ranking/DraggablePanel/Grid/Item_08")));
+			Run("click UI Root/Ranking/CloseButton", "wait 2.5");
+			Assert.Equal(APP.GAME, App.State.CurrentStateNo);
+			Assert.True(Open("UI Root/ResultClear") && !Open("UI Root/Ranking"));
+		}
 	}
 
 	[Fact]
@@ -183,10 +199,10 @@ public class ScreenJobTests : GameTest
 		StartServer();
 		Play();
 		Run("key Escape");
-		Assert.True(Until(() => Open("UI Root/PauseMenu/PauseAds/AdSprite")));
-		Assert.True(Get<UIPanel>("PauseAds").enabled);
-		TextMesh title = Get<TextMesh>("Text");
-		Assert.Equal("タワーナイト", title.text);
+		TextMesh title = Get<TextMesh>("UI Root/PauseMenu/PauseAds/Text");
+		Assert.True(Until(() => title.text == "タワーナイト"));
+		Assert.True(Get<UIPanel>("PauseAds").enabled && Open("UI Root/PauseMenu/PauseAds/AdSprite"));
+		Assert.Equal(32f, Get<Transform>("UI Root/PauseMenu/PauseAds/AdSprite").localScale.x); // the icon's size
 		Run("click UI Root/PauseMenu/PauseAds/NextButton");
 		Assert.True(Until(() => title.text == "ねこパズル"));
 		Run("click UI Root/PauseMenu/PauseAds/AdSprite");
@@ -294,6 +310,8 @@ public class ScreenJobTests : GameTest
 	[Fact]
 	public void J27_old_title_flow()
 	{
+		CustomSaveData.save_field.tutorialFlag = true;
+		CustomSaveData.Save();
 		Run("load Title", "frames 2", "click Title/StartButton", "wait 1");
 		Assert.Equal("Title", Application.loadedLevelName);
 		Run("wait 0.7");
