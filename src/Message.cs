@@ -30,19 +30,19 @@ public static class Message
 	private static readonly string[][] s_GameMessage = new string[][]
 	{
 		new string[] {
-			"ゴー！プリンセス",
+			"執事の塔",
 			"https://play.google.com/store/apps/details?id=com.example.goprincess",
 			"執事を呼んでお姫さまを向こうの塔へ渡そう！",
 			"執事の塔でお姫さまを運んだよ！",
-			"#ゴープリンセス",
+			"#執事の塔",
 			"タップしてインストール",
 		},
 		new string[] {
-			"Go! Princess",
+			"Tower of Stewards",
 			"https://play.google.com/store/apps/details?id=com.example.goprincess",
 			"Call the stewards and help the princess cross to the next tower!",
 			"I carried the princess across on a tower of stewards!",
-			"#GoPrincess",
+			"#TowerOfStewards",
 			"Tap to install",
 		},
 	};
