@@ -35,6 +35,8 @@ public class ButtonAction : MonoBehaviour {
 	
 	void Title()
 	{
+		Time.timeScale = 1;
+
 		Destroy(GameObject.Find("SaveParam"));
 
 		SoundManager.FadeOutSwitcher("ToTitle");

@@ -1,8 +1,9 @@
 /*
  * The studio's base for a game controller: market, SNS texts, the ranking hooks and the fade flows.
  * Screens ask for texts and report fades by SendMessage; the game overrides the hooks it needs.
- * The game start fades out, calls OnCompleteGameStartFadeOut, fades in, then calls
- * OnCompleteGameStartFadeIn.
+ * The game start fades out, runs the caller's action (it shows the game behind the black), calls
+ * OnCompleteGameStartFadeOut on the next frame, once the shown objects have started, fades in, then
+ * calls OnCompleteGameStartFadeIn.
  */
 using UnityEngine;
 
@@ -69,13 +70,20 @@ public class GameControllerBase : MonoBehaviour
 	//------------------------------------------------------------------------------------------
 	// ゲーム開始（フェードアウト→OnCompleteGameStartFadeOut→フェードイン→OnCompleteGameStartFadeIn）
 	//------------------------------------------------------------------------------------------
-	public void RequestGameStart()
+	public void RequestGameStart(System.Action onFadeOut)
 	{
 		App.UI.FadeOut( delegate() {
-			OnCompleteGameStartFadeOut();
-			App.UI.FadeIn( delegate() {
-				OnCompleteGameStartFadeIn();
-			}, 1.0f );
+			onFadeOut();
+			StartCoroutine( CompleteGameStartFadeOut() );
+		}, 1.0f );
+	}
+	
+	System.Collections.IEnumerator CompleteGameStartFadeOut()
+	{
+		yield return null;
+		OnCompleteGameStartFadeOut();
+		App.UI.FadeIn( delegate() {
+			OnCompleteGameStartFadeIn();
 		}, 1.0f );
 	}
 	

@@ -36,6 +36,10 @@ public class UIResultClear : UIRetryMenuBase
   
   private void Awake()
   {
+    for (int i = 0; i < this.m_ButtonInfo.Length; i++)
+    {
+      AttachEventToButtonMessage(ref this.m_ButtonInfo[i]);
+    }
   }
 
   private void OnPushSNS()

@@ -13,7 +13,7 @@ namespace ApiServer
 {
 	public class Server
 	{
-		class Entry { public string Name; public long Score; public string TrackRecord = "0"; public DateTime Time; }
+		class Entry { public string Name; public long Score; public DateTime Time; }
 
 		HttpListener m_Listener;
 		readonly string m_DataDir;
@@ -97,7 +97,6 @@ namespace ApiServer
 					Entry e = m_Entries.Find(x => x.Name == name);
 					if (e == null) m_Entries.Add(e = new Entry { Name = name, Score = score, Time = DateTime.UtcNow });
 					else if (score > e.Score) { e.Score = score; e.Time = DateTime.UtcNow; }
-					if (q["track_record"] != null) e.TrackRecord = q["track_record"];
 					return Json(ctx, new Dictionary<string, object> { { "result", "ok" }, { "name", name }, { "score", e.Score } });
 				}
 			}
@@ -125,7 +124,7 @@ namespace ApiServer
 
 		static Dictionary<string, object> Row(int rank, Entry e)
 		{
-			return new Dictionary<string, object> { { "rank", rank }, { "name", e.Name }, { "score", e.Score.ToString() }, { "track_record", e.TrackRecord } };
+			return new Dictionary<string, object> { { "rank", rank }, { "name", e.Name }, { "score", e.Score.ToString() }, { "track_record", "0" } };
 		}
 
 		List<Dictionary<string, string>> Ads(string lang)

@@ -13,7 +13,7 @@ namespace Player
 	public class Commands
 	{
 		public const string Help = "frames N | wait SECONDS | tap [X Y] | key NAME | click PATH | type PATH TEXT | network on|off"
-			+ " | webview-event TEXT | load SCENE | show | find NAME | quit";
+			+ " | language NAME | apps [PACKAGE ...] | webview-event TEXT | load SCENE | show | find NAME | quit";
 		public bool Quit;
 		static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
@@ -39,6 +39,12 @@ namespace Player
 				case "network":
 					Native.NetworkConnected = arg.ToLowerInvariant() == "on";
 					return "network " + (Native.NetworkConnected ? "on" : "off");
+				case "language":
+					EngineHost.Language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), arg, true);
+					return "device language " + EngineHost.Language;
+				case "apps":
+					Native.InstalledPackages = arg.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+					return "installed apps: " + (Native.InstalledPackages.Count > 0 ? string.Join(", ", Native.InstalledPackages) : "none");
 				case "webview-event":
 					WebViewObject view = WebViewObject.Last;
 					if (view == null) return "no web view is open";
@@ -241,8 +247,7 @@ namespace Player
 			SaveData.SystemData sd = SaveData.SystemSaveData;
 			sb.Append("save: plays ").Append(sf.playGameCount).Append(", tutorial done ").Append(sf.tutorialFlag ? "yes" : "no")
 				.Append(", review asked ").Append(sf.reviewFlag ? "yes" : "no").Append(", best ").Append(sd.CurrentRankingPoint)
-				.Append(", name \"").Append(sd.UserName).Append("\", sign-up offered ").Append(sd.RegisterFlag ? "yes" : "no")
-				.Append(", BGM ").Append(sd.BGEnabled ? "on" : "off").Append(", SE ").Append(sd.SEEnabled ? "on" : "off").Append('\n');
+				.Append(", name \"").Append(sd.UserName).Append("\", BGM ").Append(sd.BGEnabled ? "on" : "off").Append(", SE ").Append(sd.SEEnabled ? "on" : "off").Append('\n');
 			sb.Append("sound: ").Append(Sound()).Append('\n');
 			WebViewObject view = WebViewObject.Last;
 			sb.Append("web view: ").Append(view != null ? view.Url + (view.Visible ? " (visible)" : " (hidden)") : "none").Append('\n');

@@ -98,7 +98,6 @@ namespace Player
 			anim.AddClip(AnimClip("FlyAwayStar", 1f, "DestroyObj"), "FlyAwayStar");
 			StewardGoAwayController away = prefab.AddComponent<StewardGoAwayController>();
 			away.FlyAwayStar = S("fly_away_star", 0.5f, 0.5f);
-			away.enabled = false;
 			EngineHost.Prefab(prefab);
 
 			GameObject g = Obj("Steward", root);

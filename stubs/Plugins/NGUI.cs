@@ -37,7 +37,7 @@ public class UIPanel : MonoBehaviour
 // On its trigger, sends functionName with its own object to target (or to its own object).
 public class UIButtonMessage : MonoBehaviour
 {
-	public enum Trigger { OnClick, OnPress, OnRelease }
+	public enum Trigger { OnClick }
 
 	public GameObject target;
 	public string functionName;
@@ -45,17 +45,7 @@ public class UIButtonMessage : MonoBehaviour
 
 	void OnClick()
 	{
-		if (enabled && trigger == Trigger.OnClick) Send();
-	}
-
-	void OnPress(bool isPressed)
-	{
-		if (enabled && trigger == (isPressed ? Trigger.OnPress : Trigger.OnRelease)) Send();
-	}
-
-	void Send()
-	{
-		if (string.IsNullOrEmpty(functionName)) return;
+		if (!enabled || string.IsNullOrEmpty(functionName)) return;
 		GameObject go = target != null ? target : gameObject;
 		go.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
@@ -143,12 +133,9 @@ public class UIDragPanelContents : MonoBehaviour
 // Scales between from and to over duration (like NGUI's tweens, on unscaled time); Play(true) runs forward from the start.
 public class TweenScale : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
-
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
 	public float duration = 1f;
-	public Style style = Style.Once;
 	float m_Factor, m_Direction = 1;
 
 	public void Play(bool forward)
@@ -161,13 +148,7 @@ public class TweenScale : MonoBehaviour
 	void Update()
 	{
 		m_Factor += m_Direction * (duration > 0 ? Time.unscaledDeltaTime / duration : 1);
-		if (style == Style.Loop && m_Factor > 1) m_Factor -= 1;
-		else if (style == Style.PingPong && (m_Factor > 1 || m_Factor < 0))
-		{
-			m_Factor = m_Factor > 1 ? 2 - m_Factor : -m_Factor;
-			m_Direction = -m_Direction;
-		}
-		else if (style == Style.Once && (m_Factor > 1 || m_Factor < 0))
+		if (m_Factor > 1 || m_Factor < 0)
 		{
 			m_Factor = Mathf.Clamp01(m_Factor);
 			enabled = false;

@@ -103,7 +103,7 @@ namespace UnityEngine
 				foreach (Coroutine r in routines.ToArray())
 				{
 					if (r.done || r.owner.destroyed || !r.owner.go.activeInHierarchy) r.done = true;
-					else Step(r);
+					else if (r.frame < Time.frameCount) Step(r);
 				}
 				routines.RemoveAll(r => r.done);
 				foreach (Component c in all) { MonoBehaviour mb = c as MonoBehaviour; if (mb != null && mb.started && Runs(mb)) Call(mb, "LateUpdate"); }
@@ -274,6 +274,7 @@ namespace UnityEngine
 		{
 			Coroutine r = new Coroutine();
 			r.owner = owner;
+			r.frame = Time.frameCount;
 			if (e == null || !owner.go.activeInHierarchy)
 			{
 				if (e != null) Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");

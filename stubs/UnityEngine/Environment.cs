@@ -91,7 +91,6 @@ namespace UnityEngine
 		French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish,
 		Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, Unknown
 	}
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
 	public static class Application
 	{
@@ -103,7 +102,6 @@ namespace UnityEngine
 		public static string persistentDataPath { get { Directory.CreateDirectory(EngineHost.PersistentDataPath); return EngineHost.PersistentDataPath; } }
 		public static string dataPath { get { return persistentDataPath; } }
 		public static SystemLanguage systemLanguage { get { return EngineHost.Language; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 	}
 
 	// Kept in a plain text file (type, key, value per line) under EngineHost.PersistentDataPath; written on Save and on each Set.
@@ -122,10 +120,7 @@ namespace UnityEngine
 			{
 				string[] p = line.Split('\t');
 				if (p.Length != 3) continue;
-				string k = Unescape(p[1]), v = Unescape(p[2]);
-				if (p[0] == "i") d[k] = int.Parse(v, CultureInfo.InvariantCulture);
-				else if (p[0] == "f") d[k] = float.Parse(v, CultureInfo.InvariantCulture);
-				else d[k] = v;
+				d[Unescape(p[1])] = Unescape(p[2]);
 			}
 		}
 		public static void Save()
@@ -133,9 +128,7 @@ namespace UnityEngine
 			StringBuilder sb = new StringBuilder();
 			foreach (KeyValuePair<string, object> kv in D)
 			{
-				string t = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string v = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
-				sb.Append(t).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(v)).Append('\n');
+				sb.Append("s\t").Append(Escape(kv.Key)).Append('\t').Append(Escape((string)kv.Value)).Append('\n');
 			}
 			Directory.CreateDirectory(EngineHost.PersistentDataPath);
 			File.WriteAllText(FilePath, sb.ToString());
@@ -154,15 +147,9 @@ namespace UnityEngine
 		}
 		static T Get<T>(string key, T def) { object v; return D.TryGetValue(key, out v) && v is T ? (T)v : def; }
 		static void Set(string key, object value) { D[key] = value; Save(); }
-		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static bool HasKey(string key) { return D.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (D.Remove(key)) Save(); }
-		public static void DeleteAll() { D.Clear(); Save(); }
 	}
 
 	public static class Debug
@@ -178,9 +165,6 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		public static Object Load(string path) { return null; }
-		public static Object Load(string path, Type systemTypeInstance) { return null; }
-		public static T Load<T>(string path) where T : Object { return null; }
 		public static void UnloadUnusedAssets() { }
 	}
 

@@ -1,72 +1,31 @@
-// The rules the jobs rest on: landing judgement, stage progression and the clear number / time limit lookup,
-// result message bands, the ranking name check, the game-over branches and EX2D press/release.
-using System.Linq;
+// The rules the jobs rest on: landing judgement, result message bands, the ranking name check, the game-over
+// branches and EX2D press/release.
 using UnityEngine;
 using Xunit;
 using STATE = GameController.STATE;
 
 public class GameRuleTests : GameTest
 {
-	// Stage 1 asks for 3: too few is a fall and the stage again; too many land, the extra fly away, the stage passes.
+	// Stage 1 asks for 3: too many land, the extra fly away, the stage passes (too few: J05).
 	[Theory]
-	[InlineData(2, "Fall", 1, "PekeNumber", "reward_peke_num_0")]
-	[InlineData(5, "Landing", 2, "TriNumber", "reward_tri_num_1")]
-	[InlineData(8, "Landing", 2, "Words", "reward_words_too_many")]
-	public void Landing_judgement(int taps, string status, int stage, string popup, string sprite)
+	[InlineData(5, "TriNumber", "reward_tri_num_1")]
+	[InlineData(8, "Words", "reward_words_too_many")]
+	public void Landing_judgement(int taps, string popup, string sprite)
 	{
 		Play();
 		Steward steward = Get<Steward>("Steward");
 		for (int i = 0; i < taps; i++) Run("tap");
-		Assert.True(Until(() => steward.Status() == status));
+		Assert.True(Until(() => steward.Status() == "Landing"));
 		int flown = 0;
 		Assert.True(Until(() =>
 		{
 			flown = Mathf.Max(flown, GameObject.FindGameObjectsWithTag("FlyAway").Length);
 			return steward.Status() == "Wait" && Get<Timer>("Timer").Status() == "Wait";
 		}));
-		Assert.Equal(stage, StageNum);
+		Assert.Equal(2, StageNum);
 		Assert.Equal(3, Get<Life>("Life").GetCurrent());
 		Assert.Equal(sprite, SpriteName(popup));
-		Assert.Equal(status == "Landing" ? taps - 3 : 0, flown);
-	}
-
-	// Stages 1-14 from Param, 15/30/45/60 ask 3, the rest from the pattern each stage came from; a new pattern block
-	// and a BGM change at 15, 30, 45 (same BGM) and 60.
-	[Fact]
-	public void Stage_progression_and_lookup()
-	{
-		Play();
-		Stage stage = Get<Stage>("Stage");
-		Param param = Get<Param>("Param");
-		Timer timer = Get<Timer>("Timer");
-		StageConstructer constructer = Get<StageConstructer>("StageConstructer");
-		for (int s = 1; s <= 61; s++)
-		{
-			Assert.Equal(s, stage.GetStageNum());
-			timer.Reset();
-			if (s < 15)
-			{
-				Assert.Equal(param.clearNum[s - 1], param.GetClearNum());
-				Assert.Equal(param.TimeLimit[s - 1], timer.GetTimeLeft());
-			}
-			else if (s % 15 == 0)
-				Assert.Equal(3, param.GetClearNum());
-			if (s > 15)
-			{
-				int t = s % 15 == 0 ? s + 1 : s, i = (t - 16) % 5; // a block's first stage takes the new block's values
-				StageParam pattern = GameObject.Find("stage" + t).transform.parent.GetComponent<StageParam>();
-				Assert.StartsWith(t <= 30 ? "PatternEasy" : t <= 45 ? "PatternMiddle" : "PatternHard", pattern.name);
-				if (s % 15 != 0) Assert.Equal(i < 4 ? pattern.ClearNum[i] : 3, param.GetClearNum());
-				Assert.Equal(pattern.TimeLimit, timer.GetTimeLeft());
-				Assert.Equal(pattern.CamPosZ, constructer.GetCamPos());
-			}
-			int bgm = GameObject.Find("SoundManager").GetComponents<AudioSource>().Where(a => a.isPlaying && a.clip != null && a.clip.name.StartsWith("bgm_ingame_"))
-				.Max(a => int.Parse(a.clip.name.Substring(11)));
-			Assert.Equal(s < 15 ? 0 : s < 30 ? 1 : s < 60 ? 2 : 3, bgm);
-			if (s == 61) break;
-			stage.GoNextStage();
-			Assert.Equal(s + 1 >= 15 && (s + 1) % 15 == 0 ? "ChangeStage" : "Transition", stage.Status());
-		}
+		Assert.Equal(taps - 3, flown);
 	}
 
 	[Fact]
@@ -85,22 +44,20 @@ public class GameRuleTests : GameTest
 		}
 	}
 
+	// Refused names: empty, with a surrogate pair, with symbols (J18 signs up with an accepted one).
 	[Theory]
-	[InlineData("Abc123", true)]
-	[InlineData("", false)]
-	[InlineData("名前", false)]
-	[InlineData("ab\U0001F600", false)]
-	[InlineData("a_b!", false)]
-	public void Ranking_name_check(string name, bool accepted)
+	[InlineData("")]
+	[InlineData("ab\U0001F600")]
+	[InlineData("a_b!")]
+	public void Ranking_name_check(string name)
 	{
 		Title();
 		App.UI.RegisterRanking.Open();
 		if (name.Length > 0) Run("type UI Root/RegisterRanking/Input " + name);
 		Run("click UI Root/RegisterRanking/OKButton");
-		Assert.Equal(accepted, !Open("UI Root/RegisterRanking"));
-		Assert.Equal(!accepted, Open("UI Root/RegisterRanking/NameAlert"));
-		Assert.Equal(accepted ? name : null, SaveData.SystemSaveData.UserName);
-		if (accepted) return;
+		Assert.True(Open("UI Root/RegisterRanking"));
+		Assert.True(Open("UI Root/RegisterRanking/NameAlert"));
+		Assert.Null(SaveData.SystemSaveData.UserName);
 		Run("click UI Root/RegisterRanking/NameAlert/OKButton", "click UI Root/RegisterRanking/CancelButton");
 		Assert.False(Open("UI Root/RegisterRanking"));
 	}

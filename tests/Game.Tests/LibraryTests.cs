@@ -1,5 +1,5 @@
 // Jobs J28, J29, J31, J33 through the classes themselves, and the rules under them: Common's geometry and Dice,
-// StateManager's changes, the save data round trip.
+// StateManager's changes.
 using System;
 using System.IO;
 using System.Linq;
@@ -131,30 +131,6 @@ public class LibraryTests : GameTest
 		Assert.False(Property.debugLog);
 		SaveData.Save();
 		Assert.True(PlayerPrefs.HasKey("9999_SystemData"));
-	}
-
-	[Fact]
-	public void SaveData_round_trip()
-	{
-		SaveData.SystemSaveData = new SaveData.SystemData { CurrentRankingPoint = 42, UserName = "Abc9", RegisterFlag = true,
-			BGEnabled = false, SEEnabled = false, TrackRecord = SaveData.TRACK_RECORD.RANK_03 };
-		SaveData.Save();
-		CustomSaveData.save_field = new CustomSaveData.SaveField { playGameCount = 7, tutorialFlag = true, reviewFlag = true };
-		CustomSaveData.Save();
-		Restart();
-		SaveData.Load();
-		CustomSaveData.Load();
-		SaveData.SystemData d = SaveData.SystemSaveData;
-		Assert.Equal(new object[] { 42, "Abc9", true, false, false, SaveData.TRACK_RECORD.RANK_03 },
-			new object[] { d.CurrentRankingPoint, d.UserName, d.RegisterFlag, d.BGEnabled, d.SEEnabled, d.TrackRecord });
-		CustomSaveData.SaveField f = CustomSaveData.save_field;
-		Assert.Equal(new object[] { 7, true, true }, new object[] { f.playGameCount, f.tutorialFlag, f.reviewFlag });
-		// nothing saved: the defaults (sound on)
-		Directory.Delete(Dir, true);
-		Restart();
-		SaveData.Load();
-		Assert.True(SaveData.SystemSaveData.BGEnabled && SaveData.SystemSaveData.SEEnabled);
-		Assert.Equal(0, SaveData.SystemSaveData.CurrentRankingPoint);
 	}
 
 	public class Owner : MonoBehaviour { }

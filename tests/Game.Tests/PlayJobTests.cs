@@ -19,7 +19,11 @@ public class PlayJobTests : GameTest
 	[Fact]
 	public void J02_start_a_game()
 	{
-		Play();
+		Title();
+		Run("click UI Root/Menu/StartButton", "tap"); // a tap during the fade calls no steward
+		Assert.False(GameController.I.StageRoot.activeSelf);
+		Run("wait 3");
+		Assert.Equal(0, Towers);
 		Assert.Equal(ApplicationManager.STATE.GAME, App.State.CurrentStateNo);
 		Assert.Equal(STATE.PLAY, GameState);
 		Assert.Equal(1, StageNum);
@@ -84,6 +88,20 @@ public class PlayJobTests : GameTest
 		Assert.Equal(2, StageNum);
 		Assert.Equal(4, Get<Life>("Life").GetCurrent());
 		Assert.Equal("reward_pittari", SpriteName("Pittari"));
+		Assert.True(Until(() => Get<Timer>("Timer").Status() == "Wait" && Get<Stage>("Stage").isGameStarted()));
+		Run("tap"); // too few: the tower's stewards drop and are removed
+		Assert.True(Until(() => steward.Status() == "Fall"));
+		Transform falling = GameObject.Find("FallDown").transform;
+		Assert.True(Until(() => falling.childCount == 1));
+		Transform fallen = falling.GetChild(0);
+		float y = fallen.position.y;
+		Run("frames 60"); // still for up to 0.5 s, then falling faster
+		Assert.True(fallen.position.y < y - 1f);
+		Assert.True(Until(() => steward.Status() == "Wait"));
+		Assert.True(fallen == null && falling.childCount == 0);
+		Assert.Equal(3, Get<Life>("Life").GetCurrent());
+		Assert.Equal(2, StageNum); // the stage again
+		Assert.Equal("reward_peke_num_1", SpriteName("PekeNumber")); // one short
 	}
 
 	[Fact]
@@ -154,6 +172,11 @@ public class PlayJobTests : GameTest
 		Assert.True(GameObject.Find("CurrentBgSprite").transform.position.x < panelX);
 		Assert.Null(GameObject.Find("PastBgSprite"));
 		Assert.Equal(4, Get<Life>("Life").GetCurrent());
+		Stage stage = Get<Stage>("Stage");
+		while (StageNum < 60) stage.GoNextStage(); // on to 60 by the judgement's own step
+		Assert.Equal("ChangeStage", stage.Status());
+		Assert.True(Playing("bgm_ingame_3"));
+		Assert.StartsWith("PatternHard", GameObject.Find("stage61").transform.parent.name);
 	}
 
 	[Fact]

@@ -83,11 +83,11 @@ public class ScreenJobTests : GameTest
 		Assert.False(Open("UI Root/GooglePlus"));
 		Run("click UI Root/SNSMenu/Scale/CloseButton", "wait 0.5");
 		Assert.False(Open("UI Root/SNSMenu"));
-		Native.InstalledPackages.Remove("jp.naver.line.android");
-		EngineHost.Language = SystemLanguage.English;
-		Run("click UI Root/Menu/ShareButton");
+		Run("apps com.whatsapp", "language English", "click UI Root/Menu/ShareButton");
 		Assert.False(Open("UI Root/SNSMenu/Scale/LineButton"));
 		Assert.Equal(0f, Get<Transform>("WhatsAppButton").localPosition.x); // English: WhatsApp first
+		Run("click UI Root/SNSMenu/Scale/TwitterButton");
+		Assert.StartsWith("https://twitter.com/intent/tweet?text=" + Uri.EscapeDataString(Message.Get(Message.Game_msg.COMMON_SNS_MSG, ApplicationManager.LANGUAGE.ENGLISH)), LastUrl);
 		Run("click UI Root/SNSMenu/Scale/CloseButton", "wait 0.5", "click UI Root/Menu/StartButton", "wait 3");
 		GameOver(3);
 		Run("click UI Root/ResultClear/Panel Background/Button SNS", "click UI Root/SNSMenu/Scale/TwitterButton");
@@ -262,9 +262,10 @@ public class ScreenJobTests : GameTest
 		Run("type UI Root/RegisterRanking/Input Kei5", "click UI Root/RegisterRanking/OKButton");
 		Restart();
 		Title(false);
-		Assert.Equal(new object[] { 2, true, 2, "Kei5", false },
+		Assert.Equal(new object[] { 2, true, 2, "Kei5", false, false },
 			new object[] { CustomSaveData.save_field.playGameCount, CustomSaveData.save_field.tutorialFlag,
-				SaveData.SystemSaveData.CurrentRankingPoint, SaveData.SystemSaveData.UserName, SaveData.SystemSaveData.BGEnabled });
+				SaveData.SystemSaveData.CurrentRankingPoint, SaveData.SystemSaveData.UserName, SaveData.SystemSaveData.BGEnabled,
+				SaveData.SystemSaveData.SEEnabled });
 		Assert.All(Get<SoundManager>("SoundManager").GetComponents<AudioSource>(), s => Assert.True(s.mute));
 	}
 
@@ -330,8 +331,9 @@ public class ScreenJobTests : GameTest
 		Stage before = Get<Stage>("Stage");
 		Run("click StageMenu/RetryButton", "wait 1.7");
 		Assert.True(before == null && Application.loadedLevelName == "Stage1" && App.State.CurrentStateNo == APP.MENU);
-		Run("click StageMenu/TitleButton", "wait 1.7");
+		Run("click StageMenu/StopTimeButton", "click StageMenu/TitleButton", "wait 1.7");
 		Assert.Equal("Title", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
@@ -371,7 +373,6 @@ public class ScreenJobTests : GameTest
 		Vector3 centre = pos.GetWorldPos(new Vector3(240, 400, 0));
 		Assert.Equal(new Vector2(cam.x, cam.y), new Vector2(centre.x, centre.y));
 		GameObject flyer = (GameObject)UnityEngine.Object.Instantiate(Get<Steward>("Steward").Steward_prefab);
-		flyer.GetComponent<StewardGoAwayController>().enabled = true;
 		flyer.SendMessage("SetStatus", 1);
 		float x = flyer.transform.position.x;
 		Run("frames 5");
