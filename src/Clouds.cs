@@ -80,7 +80,7 @@ public class Clouds : MonoBehaviour {
 				HideCount++;
 			}
 
-			if(HideCount == 2)
+			if(HideCount == ObjectAmount)
 			{
 				HideFlg = true;
 			}

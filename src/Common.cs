@@ -139,6 +139,11 @@ public static class Common
  
         Vector3 vec = posC - posA;
         float t = ((posD.y - posC.y) * vec.x - (posD.x - posC.x) * vec.y) / d;
+        float u = ((posB.y - posA.y) * vec.x - (posB.x - posA.x) * vec.y) / d;
+        if (t < 0 || t > 1 || u < 0 || u > 1)
+        {
+            return false;
+        }
  
         cross = posA + (posB - posA) * t;
         cross.z = 0;

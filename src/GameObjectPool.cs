@@ -70,10 +70,8 @@ public class GameObjectPool : Singleton<GameObjectPool>
 			data = new PoolData<T>(prefab);
 			pools.Add(prefab.GetInstanceID(), data);
 			instance = ((PoolData<T>)data).GetObject();
-			// Only a newly created stack unparents its first instance; instances popped later keep
-			// the pool's transform as parent, set by ReturnObject.
-			instance.transform.parent = null;
 		}
+		instance.transform.parent = null;
 		instanceLink.Add(instance.GetInstanceID(), data);
 		instance.gameObject.SetActive(true);
 		return instance;

@@ -32,7 +32,7 @@ public class MainCamera : MonoBehaviour
     private float DelayTime;
     /// <summary>
     /// In "ChangeStage" the move ends only in a frame where both this flag and BgTransition are
-    /// true; CameraTransition stays true once set until that happens.
+    /// true; CameraTransition stays true once set until that happens or Initialize runs.
     /// </summary>
     private bool CameraTransition = false;
     private bool BgTransition = false;
@@ -332,6 +332,9 @@ public class MainCamera : MonoBehaviour
         DisplayScoreObj.transform.position = temp2;
         GameObject.Find("BackgroundObject").transform.localPosition = this.BgObjsInitialPos;
 
+        this.DelayTime = 0;
+        this.CameraTransition = false;
+        this.BgTransition = false;
         this.CurrentStatus = "Wait";
     }
 

@@ -88,6 +88,7 @@ public class Result : MonoBehaviour {
     {
         GameObject.Find("RightScoreNum").GetComponent<SpriteRenderer>().sprite = null;
         GameObject.Find("LeftScoreNum").GetComponent<SpriteRenderer>().sprite = null;
+        GameObject.Find("LeftLeftScoreNum").GetComponent<SpriteRenderer>().sprite = null;
         Sprite[] num = new Sprite[2];
 
         if (score < 10)
@@ -313,6 +314,7 @@ public class Result : MonoBehaviour {
     {
         GameObject.Find("PauseRightScoreNum").GetComponent<SpriteRenderer>().sprite = null;
         GameObject.Find("PauseLeftScoreNum").GetComponent<SpriteRenderer>().sprite = null;
+        GameObject.Find("PauseLeftLeftScoreNum").GetComponent<SpriteRenderer>().sprite = null;
         Sprite[] num = new Sprite[2];
 
         if (score < 10)
@@ -395,6 +397,7 @@ public class Result : MonoBehaviour {
     {
         GameObject.Find("GameRightScoreNum").GetComponent<SpriteRenderer>().sprite = null;
         GameObject.Find("GameLeftScoreNum").GetComponent<SpriteRenderer>().sprite = null;
+        GameObject.Find("GameLeftLeftScoreNum").GetComponent<SpriteRenderer>().sprite = null;
         Sprite[] num = new Sprite[2];
 
         if (score < 10)
@@ -407,7 +410,7 @@ public class Result : MonoBehaviour {
                 if (isFirst)
                 {
                     GameObject.Find("GameRightScoreNum").transform.Translate(-0.02f, 0.0f, 0.0f);
-                    isFirst = true;
+                    isFirst = false;
                 }
 
             }

@@ -390,6 +390,7 @@ public class SoundManager : MonoBehaviour{
 			if(_state == "ToInGame" && audio.isPlaying)
         	{
         		volume.Init();
+        		IsFadeOut = false;
         		return;
         	}
 		

@@ -541,7 +541,7 @@ public class Stage : State<GameController> {
 	private void DestroyOverStage() {
 		Destroy (CurrentStage);
 		Destroy (NextStage);
-		Destroy (GameObject.Find("Stage1(Clone)"));
+		DestroyImmediate (GameObject.Find("Stage1(Clone)"));
 
 		GameObject[] child = GameObject.FindGameObjectsWithTag("StageUnit");
 		if (child != null) {

@@ -245,7 +245,7 @@ public class Steward : MonoBehaviour {
 
   public void DestroyAllWithDelay() {
     GameObject[] Stewards = GameObject.FindGameObjectsWithTag("Steward");
-    if (Stewards.Length > 1) {
+    if (Stewards.Length > 0) {
       foreach (GameObject steward in Stewards)
       {
         Destroy(steward, 0.3f);
@@ -348,6 +348,8 @@ public class Steward : MonoBehaviour {
       currentStage.transform.localPosition += new Vector3(MagnitudeHorizon, -1.0f*MagnitudeVerti);
     } else if (LandedSpan >= 0.5f) {
       currentStage.transform.localPosition += new Vector3(-1.0f*TotalHorizon, TotalVerti);
+      TotalHorizon = 0.0f;
+      TotalVerti = 0.0f;
     }
 
     LandingTransforms = FlyAway.GetComponentsInChildren<Transform>();

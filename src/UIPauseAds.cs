@@ -63,7 +63,7 @@ public class UIPauseAds : MonoBehaviour {
 			m_requested = true;
 			IDictionary jsonData = (IDictionary)Json.Deserialize(www.text);
 
-			if (jsonData["ads"] != null) {
+			if (jsonData != null && jsonData["ads"] != null) {
 				m_Panel.enabled = true;
 				int index = 0;
 				IList ads = (IList)jsonData["ads"];
@@ -93,6 +93,7 @@ public class UIPauseAds : MonoBehaviour {
 
 			// NotFoundimage
 			if (tex.width == 8 && tex.height == 8) {
+				www.Dispose();
 				yield break;
 			}
 

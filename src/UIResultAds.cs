@@ -51,7 +51,7 @@ public class UIResultAds : MonoBehaviour
       this.m_requested = true;
       IDictionary jsonData = (IDictionary)Json.Deserialize(www.text);
     
-      if (jsonData["ads"] != null)
+      if (jsonData != null && jsonData["ads"] != null)
       {
         int sheet_index = 0;
         
@@ -75,6 +75,7 @@ public class UIResultAds : MonoBehaviour
     {
       gameObject.SetActive(false);
     }
+    www.Dispose();
   }
 
   private System.Collections.IEnumerator requestImage(string iconurl, string title, int index, bool isNew)
@@ -87,7 +88,10 @@ public class UIResultAds : MonoBehaviour
     if (tex != null)
     {
       if (tex.width == 8 && tex.height == 8)
+      {
+        www.Dispose();
         yield break;
+      }
 
       GameObject button = Instantiate(this.m_LinkButtonPrefab)as GameObject;
       Transform trans = button.transform;

@@ -81,7 +81,8 @@ public class UISound : UIController
   private void AdjustForUI()
   {
     bool flag = SaveData.SystemSaveData.BGEnabled;
-    m_SwitchWidthHalf = Mathf.Abs(m_Switch.transform.localPosition.x);
+    if (m_SwitchWidthHalf == 0f)
+      m_SwitchWidthHalf = Mathf.Abs(m_Switch.transform.localPosition.x);
     if (flag)
     {
       iTween.ValueTo(m_LabelOn.gameObject, iTween.Hash

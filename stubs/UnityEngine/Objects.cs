@@ -52,6 +52,7 @@ namespace UnityEngine
 		}
 		public static void Destroy(Object obj, float t = 0f) { EngineHost.QueueDestroy(obj, t); }
 		public static void DestroyObject(Object obj, float t = 0f) { EngineHost.QueueDestroy(obj, t); }
+		public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject g = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);

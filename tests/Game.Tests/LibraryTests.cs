@@ -66,6 +66,7 @@ public class LibraryTests : GameTest
 		Assert.True(Common.CalcIntersectionPoint(new Vector3(0, 0, 0), new Vector3(4, 4, 0), new Vector3(0, 4, 0), new Vector3(4, 0, 0), ref cross));
 		Near(new Vector3(2, 2, 0), cross);
 		Assert.False(Common.CalcIntersectionPoint(Vector3.zero, Vector3.right, Vector3.up, Vector3.up + Vector3.right, ref cross));
+		Assert.False(Common.CalcIntersectionPoint(Vector3.zero, Vector3.right, new Vector3(3, 1, 0), new Vector3(3, 2, 0), ref cross)); // lines cross beyond the segments
 		// sides: of a plane (by its normal) and of a line (left and right must differ)
 		Assert.Equal(1, Common.PointPolySide(new Vector3(0, 2, 0), Vector3.zero, Vector3.up));
 		Assert.Equal(0, Common.PointPolySide(new Vector3(0, -2, 0), Vector3.zero, Vector3.up));

@@ -135,6 +135,10 @@ public class PlayJobTests : GameTest
 		Assert.NotEqual(cl, cloud.position);
 		Assert.Equal("game_num_1", SpriteName("GameRightScoreNum"));
 		Assert.Equal(1, Save.Score);
+		float digitX = GameObject.Find("GameRightScoreNum").transform.localPosition.x;
+		Round(Get<Param>("Param").GetClearNum());
+		Assert.Equal("game_num_2", SpriteName("GameRightScoreNum"));
+		Assert.Equal(digitX, GameObject.Find("GameRightScoreNum").transform.localPosition.x); // the digit stays in place
 	}
 
 	[Fact]
@@ -271,6 +275,25 @@ public class PlayJobTests : GameTest
 		Assert.False(Open("UI Root/PauseMenu"));
 		Assert.Equal(camera, GameObject.Find("MainCamera").transform.position);
 		Assert.Equal(princess, GameObject.Find("Princess").transform.position);
+	}
+
+	[Fact]
+	public void J13_retry_clears_three_digit_scores()
+	{
+		Play();
+		while (StageNum < 101) Get<Stage>("Stage").GoNextStage();
+		Run("frames 2");
+		TapAt("PauseButton");
+		Assert.Equal("result_num_1", SpriteName("PauseLeftLeftScoreNum"));
+		Run("click UI Root/PauseMenu/Panel Front/Button Close", "frames 2");
+		GameController.I.ChangeState(STATE.GAMEOVER);
+		Run("frames 2");
+		Assert.Equal("game_num_1", SpriteName("GameLeftLeftScoreNum"));
+		Assert.NotNull(SpriteName("LeftLeftScoreNum"));
+		Run("click UI Root/ResultClear/Panel Rank/Button Retry", "wait 2.5");
+		TapAt("PauseButton");
+		Assert.Null(SpriteName("GameLeftLeftScoreNum")); // score 0 shows no hundreds digit
+		Assert.Null(SpriteName("PauseLeftLeftScoreNum"));
 	}
 
 	[Fact]
