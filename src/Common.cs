@@ -242,7 +242,7 @@ public static class Common
             result += data[i];
         }
  
-        int r = (int)((double)(UnityEngine.Random.Range(0f, 1.0f)) * (double)result);
+        int r = (int)((double)UnityEngine.Random.Range(0f, 1.0f) * result);
         result = 0;
         int selected = -1;
  

@@ -112,8 +112,8 @@ public class Princess : MonoBehaviour
         Vector3 leftPos = st.GetStageLeftUpPos();
 
         Vector3 targetPos = Vector3.zero;
-        targetPos.x = endPos.x - (float)1.4;
-        targetPos.y = endPos.y + (float)1.3;
+        targetPos.x = endPos.x - 1.4f;
+        targetPos.y = endPos.y + 1.3f;
 
         Vector3 screenPos = new Vector3((targetPos.x - this.transform.position.x) / 16,
         (targetPos.y - this.transform.position.y) / 16 , 0);

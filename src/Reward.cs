@@ -108,7 +108,7 @@ public class Reward : MonoBehaviour {
                 ButlerIconRender.sprite = ButlerIcon;
                 ButlerMinusRender.sprite = ButlerMinus;
                 ButlerNumRender.sprite = ButlerNum[0];
-                PekeNumberRender.sprite = PekeNumber[(int)Mathf.Abs(RemainNum) - 1];
+                PekeNumberRender.sprite = PekeNumber[Mathf.Abs(RemainNum) - 1];
                 PekeWordsWithNumRender.sprite = PekeWordsWithNum;
 
                 if (Life.GetCurrent() > 1)
@@ -153,7 +153,7 @@ public class Reward : MonoBehaviour {
                 {
                     SoundManager.PlayDoubleSE(2, "GameOver");
                 }
-                TriNumberRender.sprite = TriNumber[(int)Mathf.Abs(RemainNum) - 1];
+                TriNumberRender.sprite = TriNumber[Mathf.Abs(RemainNum) - 1];
                 TriWordsWithNumRender.sprite = TriWordsWithNum;
                 ButlerIconRender.sprite = ButlerIcon;
                 ButlerMinusRender.sprite = ButlerMinus;

@@ -12,10 +12,10 @@ public class Singleton<T> : MonoBehaviour where T : Singleton<T>
 	{
 		get
 		{
-			if( (Object)s_Instance == null )
+			if( s_Instance == null )
 			{
 				s_Instance = (T)FindObjectOfType(typeof(T));
-				if( (Object)s_Instance == null )
+				if( s_Instance == null )
 				{
 					s_Instance = new GameObject(typeof(T).Name).AddComponent<T>();
 				}
@@ -26,7 +26,7 @@ public class Singleton<T> : MonoBehaviour where T : Singleton<T>
 	
 	protected virtual void Awake()
 	{
-		if( (Object)s_Instance == null )
+		if( s_Instance == null )
 		{
 			s_Instance = (T)this;
 		}

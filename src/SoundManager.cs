@@ -88,7 +88,7 @@ public class SoundManager : MonoBehaviour{
 			PrincessSources[i].loop = false;
 			PrincessSources[i].playOnAwake = false;
 		}
-		PrincessKickSource = (AudioSource)gameObject.AddComponent<AudioSource>();
+		PrincessKickSource = gameObject.AddComponent<AudioSource>();
 		PrincessKickSource.loop = false;
 		PrincessKickSource.playOnAwake = false;
 		CurrentScene = Application.loadedLevelName;

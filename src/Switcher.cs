@@ -54,7 +54,7 @@ public class Switcher : MonoBehaviour {
             }
         }
         // Computed once in Start from the four children's rendered widths.
-        this.FullImageSize = (first.GetComponent<SpriteRenderer>()).bounds.size.x + (second.GetComponent<SpriteRenderer>()).bounds.size.x + (third.GetComponent<SpriteRenderer>()).bounds.size.x + (forth.GetComponent<SpriteRenderer>()).bounds.size.x;
+        this.FullImageSize = first.GetComponent<SpriteRenderer>().bounds.size.x + second.GetComponent<SpriteRenderer>().bounds.size.x + third.GetComponent<SpriteRenderer>().bounds.size.x + forth.GetComponent<SpriteRenderer>().bounds.size.x;
 
     }
 	
