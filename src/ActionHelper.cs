@@ -4,7 +4,6 @@
  * status becomes "OnScreen". Status() returns that value, so a press on a button leaves it empty.
  */
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 public class ActionHelper : MonoBehaviour
 {

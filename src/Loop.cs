@@ -121,7 +121,6 @@ public class Loop : MonoBehaviour
         if (Stage.GetStageNum() < Stage.STAGE_UNIT * 2)
         {
             GameObject temp = GameObject.Find("BackgroundSprite");
-            SpriteRenderer tempSpriteRenderer = temp.GetComponent<SpriteRenderer>();
             temp.transform.localPosition = this.InitialBgPos;
         }else{
        
@@ -285,7 +284,6 @@ public class Loop : MonoBehaviour
             
 
 
-            Vector3 TempLocation = FirstObj.transform.localPosition;
             SecondObj.GetComponent<SpriteRenderer>().sprite = null;
 
             if (FirstObj.GetComponent<SpriteRenderer>().sprite != BgObjects[3] && FirstObj.GetComponent<SpriteRenderer>().sprite != BgObjects[4])

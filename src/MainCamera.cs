@@ -189,7 +189,6 @@ public class MainCamera : MonoBehaviour
             else if (Stage.Status() == "ChangeStage")
             {
                 Vector2 CenterPos = Stage.GetCenterPosition();
-                float expectedDbulPos = -0.02f;
 				if (Stage.GetStageNum() < Stage.STAGE_UNIT * 2)
                 {
                     // bgEdgePos is the panel x plus half of its four-part width. For example, x =

@@ -33,7 +33,6 @@ public class Param : MonoBehaviour {
 	}
 	
 	public void SetClearNum(int index, int Value){
-		Stage ObjStage = GameObject.Find ("Stage").GetComponent<Stage>();
 		clearNum[index] = Value;
 	}
 	

@@ -74,7 +74,6 @@ public class Princess : MonoBehaviour
 
         MainCamera mainCamera = GameObject.Find("MainCamera").GetComponent<MainCamera>();
                 
-        ActionHelper action = GameObject.Find("MainCamera").GetComponent<ActionHelper>();        
 
         if (mainCamera.Status() == "Moving")
         {

@@ -27,7 +27,6 @@ public class PrincessController : MonoBehaviour
         Princess WaitToWalk = GameObject.Find("Princess").GetComponent<Princess>();
 
         Stage st = GameObject.Find("Stage").GetComponent<Stage>();
-        ActionHelper action = GameObject.Find("MainCamera").GetComponent<ActionHelper>();
 
 
 

@@ -89,7 +89,6 @@ public class Result : MonoBehaviour {
         GameObject.Find("RightScoreNum").GetComponent<SpriteRenderer>().sprite = null;
         GameObject.Find("LeftScoreNum").GetComponent<SpriteRenderer>().sprite = null;
         GameObject.Find("LeftLeftScoreNum").GetComponent<SpriteRenderer>().sprite = null;
-        Sprite[] num = new Sprite[2];
 
         if (score < 10)
         {
@@ -315,7 +314,6 @@ public class Result : MonoBehaviour {
         GameObject.Find("PauseRightScoreNum").GetComponent<SpriteRenderer>().sprite = null;
         GameObject.Find("PauseLeftScoreNum").GetComponent<SpriteRenderer>().sprite = null;
         GameObject.Find("PauseLeftLeftScoreNum").GetComponent<SpriteRenderer>().sprite = null;
-        Sprite[] num = new Sprite[2];
 
         if (score < 10)
         {
@@ -355,7 +353,6 @@ public class Result : MonoBehaviour {
 
     public void ResultToImageForHiScore(int score)
     {
-        Sprite[] num = new Sprite[2];
 
         if (score < 10)
         {
@@ -398,7 +395,6 @@ public class Result : MonoBehaviour {
         GameObject.Find("GameRightScoreNum").GetComponent<SpriteRenderer>().sprite = null;
         GameObject.Find("GameLeftScoreNum").GetComponent<SpriteRenderer>().sprite = null;
         GameObject.Find("GameLeftLeftScoreNum").GetComponent<SpriteRenderer>().sprite = null;
-        Sprite[] num = new Sprite[2];
 
         if (score < 10)
         {

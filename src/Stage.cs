@@ -46,7 +46,6 @@ public class Stage : State<GameController> {
 		}		
 		CurrentStatus = "Wait";
 		SetVisible();
-		Param param = GameObject.Find("Param").GetComponent<Param>();
 	}
 
 	public void Tutorial()
@@ -198,8 +197,6 @@ public class Stage : State<GameController> {
 		isStarted = true;
 		StepIncrement = false;
 
-		GameObject[] steward_array = GameObject.FindGameObjectsWithTag("Steward");
-		int size = steward_array.Length;
 		Steward steward = GameObject.Find("Steward").GetComponent<Steward>();
 		if(steward.Status() == "Collision" || steward.Status() == "Fall") {
 			isStarted = true;
@@ -321,7 +318,6 @@ public class Stage : State<GameController> {
 		Steward steward = GameObject.Find("Steward").GetComponent<Steward>();
 		Timer timer = GameObject.Find("Timer").GetComponent<Timer>();
 		MainCamera camera = GameObject.Find("MainCamera").GetComponent<MainCamera>();
-		Princess princess = GameObject.Find("Princess").GetComponent<Princess>();
 		Life life = GameObject.Find("Life").GetComponent<Life>();
 
 		steward.Initialize();
@@ -333,7 +329,6 @@ public class Stage : State<GameController> {
 
 	public Vector3 GetStageRightUpPos() {
 		Transform[] trans = GetCurrentStage().GetComponentsInChildren<Transform>();
-		Vector3 curPos = Vector3.zero;
 		foreach(Transform child in trans) {
 			if(child.gameObject.name == "RightUp") {
 				return child.position;
@@ -344,7 +339,6 @@ public class Stage : State<GameController> {
 
 	public Vector3 GetStageLeftUpPos() {
 		Transform[] trans = GetCurrentStage().GetComponentsInChildren<Transform>();
-		Vector3 curPos = Vector3.zero;
 		foreach(Transform child in trans) {
 			if(child.gameObject.name == "LeftUp") {
 				return child.position;
@@ -355,7 +349,6 @@ public class Stage : State<GameController> {
 
 	public Vector3 GetPreviousRightUpPos() {
 		Transform[] trans = GetPreviousStage().GetComponentsInChildren<Transform>();
-		Vector3 curPos = Vector3.zero;
 		foreach(Transform child in trans) {
 			if(child.gameObject.name == "RightUp") {
 				return child.position;
@@ -366,7 +359,6 @@ public class Stage : State<GameController> {
 
 	public Vector3 GetNextLeftUpPos() {
 		Transform[] trans = GetNextStage().GetComponentsInChildren<Transform>();
-		Vector3 curPos = Vector3.zero;
 		foreach(Transform child in trans) {
 			if(child.gameObject.name == "LeftUp") {
 				return child.position;

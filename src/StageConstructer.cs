@@ -57,7 +57,6 @@ public class StageConstructer : MonoBehaviour {
 
 		Transform[] child = UsingStage.GetComponentsInChildren<Transform> ();
 		PreviousPos = new Vector3 (0, 0, 0);
-		int i = 0;
 		int j = 0;
 		foreach (Transform trans in child) {
 			j++;
@@ -97,7 +96,6 @@ public class StageConstructer : MonoBehaviour {
 		///////////////////////////////////////////
 		//各プレハブを出現させる場所
 		Vector3 pos = Stage.GetCurrentStage ().transform.position;
-		int modeSize = 0;
 		if (Stage.GetStageNum () < Stage.STAGE_UNIT * 2) {
 			RandomPrefabs = EasyModePrefabs;
 		} else if (Stage.GetStageNum () >= Stage.STAGE_UNIT * 2 && Stage.GetStageNum () < Stage.STAGE_UNIT * 3) {

@@ -5,7 +5,6 @@ public class StageController : State<GameController> {
 
 	// Use this for initialization
 	void Start () {
-		Stage Stage = GameObject.Find ("Stage").GetComponent<Stage> ();
 		DontDestroyOnLoad(GameObject.Find("SaveParam"));
 	}
 	

@@ -15,7 +15,6 @@ public class StageParam : MonoBehaviour {
 	}
 
 	public int GetClearNum(int index) {
-		Stage Stage = GameObject.Find ("Stage").GetComponent<Stage> ();
 		return ClearNum [index];
 	}
 

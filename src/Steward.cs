@@ -125,7 +125,6 @@ public class Steward : MonoBehaviour {
         instantiateSteward.name = stewardName;
 
         Param NumParam = GameObject.Find("Param").GetComponent<Param>();
-        Stage Stage = GameObject.Find("Stage").GetComponent<Stage>();
         StewardsNum = NumParam.GetClearNum();
         if (count+1 > NumParam.GetClearNum()) {
           instantiateSteward.transform.parent = GameObject.Find("over").transform;
@@ -375,7 +374,6 @@ public class Steward : MonoBehaviour {
   }
 
   private void SetFlyAway() {
-    GameObject overStewards = GameObject.Find("over");
     GameObject FlyAway = GameObject.Find("FlyAway");
     Transform[] FlyAwayTransforms = FlyAway.GetComponentsInChildren<Transform>();
 
@@ -441,7 +439,6 @@ public class Steward : MonoBehaviour {
 
   public void FallDown() {
     Param Param = GameObject.Find("Param").GetComponent<Param>();
-    Stage Stage = GameObject.Find("Stage").GetComponent<Stage>();
     GameObject moveStewards = GameObject.Find("less");
     GameObject FallDown = GameObject.Find("FallDown");
     Transform[] Stewards = moveStewards.GetComponentsInChildren<Transform>();
@@ -475,7 +472,6 @@ public class Steward : MonoBehaviour {
       }
     } else {
       if (FallDownSpan > 0.6f) {
-        Timer NumParam = GameObject.Find("Timer").GetComponent<Timer>();
         Life.Decrement();
         CurrentStatus = "Wait";
         DestroyAll();
@@ -533,7 +529,6 @@ public class Steward : MonoBehaviour {
   }
 
   public void Swang() {
-    Param Param = GameObject.Find("Param").GetComponent<Param>();
     Transform[] Stewards = GameObject.Find("less").GetComponentsInChildren<Transform>();
     if (Stewards.Length == 1) {
       return;
@@ -559,7 +554,6 @@ public class Steward : MonoBehaviour {
   }
 
   public void CheckCollisionStructure() {
-    Param Param = GameObject.Find("Param").GetComponent<Param>();
     GameObject overStewards = GameObject.Find("over");
     Transform[] overStewardTransforms = overStewards.GetComponentsInChildren<Transform>();
     if (overStewardTransforms.Length > 1) {
@@ -601,7 +595,6 @@ public class Steward : MonoBehaviour {
     GameObject lastSteward = AllStewards[0];
     if (lastSteward) {
       Vector3 currentPosition = StewardsGoal[0];
-      float stewardHeight = lastSteward.GetComponent<SpriteRenderer>().bounds.size.y;
       currentPosition.y += 1.081f * num;
       return currentPosition;
     } else {
@@ -612,7 +605,6 @@ public class Steward : MonoBehaviour {
   }
 
   public void Initialize() {
-    Stage Stage = GameObject.Find("Stage").GetComponent<Stage>();
     GameObject Parent = GameObject.Find("Steward_parent");
     Parent.transform.rotation = Quaternion.Euler(FirstParentAngle);
 

@@ -8,7 +8,6 @@ public class StewardController : MonoBehaviour {
     Steward Steward = GameObject.Find("Steward").GetComponent<Steward>();
     Stage Stage = GameObject.Find("Stage").GetComponent<Stage>();
     ActionHelper StageActHelp = GameObject.Find("MainCamera").GetComponent<ActionHelper>();
-    Timer Timer = GameObject.Find("Timer").GetComponent<Timer>();    
     Reward Reward = GameObject.Find("Reward").GetComponent<Reward>();
     SoundManager SoundManager = GameObject.Find("SoundManager").GetComponent<SoundManager>();
     

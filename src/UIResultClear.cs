@@ -98,7 +98,6 @@ public class UIResultClear : UIRetryMenuBase
   {
     float harfScore = score / 2f;
     float time = 0.0f;
-    int index = 0;
     while (time < 2.0f)
     {
       time += Time.deltaTime;
