@@ -62,22 +62,17 @@ public class LifeImage : MonoBehaviour {
 		}
 	}
 
-	/*
-	 * _idx:Life index
-	 * _idx2:Animation type
-	 */
-
-	public void StartParticle(int _idx, int _idx2)
+	public void StartParticle(int lifeIndex, int animationType)
 	{
-		if(_idx2 == 0)
+		if(animationType == 0)
 		{
-			GameObject.Find("ExplodeEffect"+_idx).animation.Play("LifeExplodeEffect");
-			GameObject.Find("LifeDisappear"+_idx).particleSystem.Play();
+			GameObject.Find("ExplodeEffect"+lifeIndex).animation.Play("LifeExplodeEffect");
+			GameObject.Find("LifeDisappear"+lifeIndex).particleSystem.Play();
 		}
-		else if(_idx2 == 1)
+		else if(animationType == 1)
 		{
-			GameObject.Find("ExplodeEffect"+_idx).animation.Play("LifeCondenseEffect");
-			GameObject.Find("LifeDisappear"+_idx).particleSystem.Play();
+			GameObject.Find("ExplodeEffect"+lifeIndex).animation.Play("LifeCondenseEffect");
+			GameObject.Find("LifeDisappear"+lifeIndex).particleSystem.Play();
 		}
 	}
 }

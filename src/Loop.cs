@@ -16,7 +16,7 @@ public class Loop : MonoBehaviour
     /// True while no spawn has happened on the current stage. It is set false after spawning and
     /// true again on any stage that is not a spawn stage.
     /// </summary>
-    public static bool flag = true;
+    public static bool CanSpawnPanel = true;
 
     public Sprite[] BgObjects;
     public Sprite[] BgImages;
@@ -218,7 +218,7 @@ public class Loop : MonoBehaviour
         else if ((Stage.GetStageNum() - Stage.STAGE_UNIT) % Stage.STAGE_UNIT == 0 && Stage.GetStageNum() >= Stage.STAGE_UNIT*2)
         {
 
-            if (flag)
+            if (CanSpawnPanel)
             {
                 TotalMoveLength = 0;
                 isFirst = true;
@@ -258,14 +258,14 @@ public class Loop : MonoBehaviour
                 CurrentBgSprite.name = "CurrentBgSprite";
                 PastBgSprite.name = "PastBgSprite";
 
-                flag = false;
+                CanSpawnPanel = false;
                 SpriteChangeFlg = true;
             }
 
         }
         else
         {
-            flag = true;
+            CanSpawnPanel = true;
         }
 
         // On every frame of a spawn stage both children slide 1 unit left.

@@ -62,11 +62,11 @@ public class MainCamera : MonoBehaviour
 
     public void CheckWaitingStatus()
     {
-        //Check Princess's status according to CameraSkip button
-        Steward PrincessScript = GameObject.Find("Steward").GetComponent<Steward>();
+        //Check Steward's status according to CameraSkip button
+        Steward StewardScript = GameObject.Find("Steward").GetComponent<Steward>();
         // Any of these three states starts the move; the next frame the controller calls
         // MoveToNextStage instead.
-        if (PrincessScript.Status() == "Fly" || PrincessScript.Status() == "Transition" || PrincessScript.Status() == "Landed")
+        if (StewardScript.Status() == "Fly" || StewardScript.Status() == "Transition" || StewardScript.Status() == "Landed")
         {
             this.CurrentStatus = "Moving";
         }
@@ -248,10 +248,10 @@ public class MainCamera : MonoBehaviour
                 }
                 else
                 {
-                    // Loop sets flag to false after it has spawned CurrentBgSprite and renamed the
+                    // Loop sets CanSpawnPanel to false after it has spawned CurrentBgSprite and renamed the
                     // old panel PastBgSprite. Until then this branch does nothing and the move
                     // waits.
-                    if (!Loop.flag)
+                    if (!Loop.CanSpawnPanel)
                     {
                         float bgSize = CurrentBgSprite.GetComponent<Switcher>().GetFullImageSize();
                         float bgEdgePos = CurrentBgSprite.transform.position.x + (bgSize / 2.0f);

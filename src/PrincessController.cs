@@ -24,7 +24,7 @@ public class PrincessController : MonoBehaviour
     void Update()
     {
 
-        Princess WaitToWalk = GameObject.Find("Princess").GetComponent<Princess>();
+        Princess princess = GameObject.Find("Princess").GetComponent<Princess>();
 
         Stage st = GameObject.Find("Stage").GetComponent<Stage>();
 
@@ -34,7 +34,7 @@ public class PrincessController : MonoBehaviour
         if (st.isGameStarted() && !GameController.Pause)
         {
 
-            switch (WaitToWalk.Status())
+            switch (princess.Status())
             {
                 // If princess current status = WAIT
                 case "Wait":
@@ -42,10 +42,10 @@ public class PrincessController : MonoBehaviour
                     WalkingCheck = false;
 
                     // Princess stop walking
-                    WaitToWalk.StopWalk();
+                    princess.StopWalk();
 
                     // Check Wait status
-                    WaitToWalk.CheckWaitStatus();
+                    princess.CheckWaitStatus();
 
                     break;
 
@@ -61,7 +61,7 @@ public class PrincessController : MonoBehaviour
                     }
 
 
-                    WaitToWalk.MoveToNextStage();
+                    princess.MoveToNextStage();
 
                     break;
 

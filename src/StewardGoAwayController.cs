@@ -12,7 +12,7 @@ public class StewardGoAwayController : MonoBehaviour {
 	float Var2;
 	float Var3;
 	Color Var4;
-	float Var5;
+	float FadeRatio;
 	float EndPos;
 	bool Flg;
 	bool Flg2;
@@ -122,12 +122,12 @@ public class StewardGoAwayController : MonoBehaviour {
 				}
 				else
 				{
-					Var5 = (this.transform.localPosition.y - EndPos) / (Var2 - EndPos);
-					SpRenderer.color = new Color(1f, 1f, 1f, Var5);
+					FadeRatio = (this.transform.localPosition.y - EndPos) / (Var2 - EndPos);
+					SpRenderer.color = new Color(1f, 1f, 1f, FadeRatio);
 
 					this.transform.localPosition += Speed/4f;
-					this.transform.localScale = new Vector3(0.5f * Var5 + 0.3f, 
-					                                                  0.5f * Var5 + 0.3f, 1);
+					this.transform.localScale = new Vector3(0.5f * FadeRatio + 0.3f, 
+					                                                  0.5f * FadeRatio + 0.3f, 1);
 					this.transform.localEulerAngles += new Vector3(0f, 0f, Var1/3);
 					
 					if(this.transform.localPosition.y < EndPos)
@@ -158,9 +158,9 @@ public class StewardGoAwayController : MonoBehaviour {
 		}
 	}
 
-	public void SetStatus(int _idx)
+	public void SetStatus(int status)
 	{
-		Status = _idx;
+		Status = status;
 		switch(Status)
 		{
 		case 0:

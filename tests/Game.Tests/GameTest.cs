@@ -38,7 +38,7 @@ public abstract class GameTest : IDisposable
 		CustomSaveData.save_field = new CustomSaveData.SaveField();
 		SaveData.SystemSaveData = new SaveData.SystemData();
 		Save.playTutorial = GameController.Pause = ActionHelper.onPause = ActionHelper.allowKick = Timer.AgainFlag = FromTitle.fromTitle = false;
-		Loop.flag = StageController.isTitle = Native.NetworkConnected = true;
+		Loop.CanSpawnPanel = StageController.isTitle = Native.NetworkConnected = true;
 		Native.Calls.Clear();
 		Native.GooglePlusConnected = false;
 		Native.InstalledPackages = new System.Collections.Generic.List<string> { "jp.naver.line.android", "com.whatsapp" };
