@@ -30,9 +30,9 @@ public class StageConstructer : MonoBehaviour {
 		Stage = GameObject.Find("Stage").GetComponent<Stage>();
 		Param = GameObject.Find("Param").GetComponent<Param>();
 		ShortFar = GameObject.Find("ShortFar");
-		ClearNumber = new int[15];
-		CameraPos = new float[15];
-		TimeLimit = new float[15];
+		ClearNumber = new int[Stage.STAGE_UNIT];
+		CameraPos = new float[Stage.STAGE_UNIT];
+		TimeLimit = new float[Stage.STAGE_UNIT];
 	}
 	
 	// Update is called once per frame
