@@ -2,7 +2,6 @@
  * Each frame copies color onto the target ex2D sprite, which defaults to the sprite on this
  * object; if none is found, Update does nothing.
  */
-using Actions;
 using UnityEngine;
 
 public class EX2D_AnimateSpriteColor : MonoBehaviour {

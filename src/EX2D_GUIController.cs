@@ -6,7 +6,6 @@
  * the one pressed. Open and Close move through the State values, and subclasses override the
  * virtual hooks for animation, strings and input.
  */
-using Actions;
 using UnityEngine;
 
 public class EX2D_GUIController : MonoBehaviour {
